@@ -238,8 +238,7 @@ namespace SqlServerStandIn
                     cmd.CommandText = Rewrite(sql);
                     cmd.Parameters.AddRange(parameters);
                     int counted = -1;
-                    var reader = cmd.ExecuteReader();
-                    using (reader)
+                    using (var reader = cmd.ExecuteReader())
                     {
                         do
                         {
@@ -247,8 +246,8 @@ namespace SqlServerStandIn
                             if (reader.FieldCount > 0)
                                 ResultSet(reader, w);
                         } while (reader.NextResult());
+                        Affected(w, reader.RecordsAffected, ref counted); // 最后一个结果集之后的语句
                     }
-                    Affected(w, reader.RecordsAffected, ref counted);
                     Done(w, 0, 0, 0);
                 }
                 catch (Exception e)
